@@ -1817,9 +1817,7 @@ namespace SelectROITools
 					case 0 :
 						diameter = Convert.ToSingle( textBoxDiamS.Text );
 						irduration = (int) Convert.ToSingle( textBoxDurationS.Text );
-						// The small size's power is parsed as an integer, while the medium and
-						// large sizes accept decimals and truncate them.
-						irpower = Convert.ToInt32( textBoxPowerS.Text );
+						irpower = (int) Convert.ToSingle( textBoxPowerS.Text );
 						break;
 					case 1 :
 						diameter = Convert.ToSingle( textBoxDiamM.Text );
