@@ -38,7 +38,7 @@ namespace Hardware
 
 		public void SetIRSpotParameters(IRLaserSettings setting, int index, int power, int duration, int bias)
 		{
-			P3API.P3api.Log("IR spot {0}: power {1} mW, duration {2}, bias {3}", (IRLaserSettings) index, power, duration, bias);
+			P3API.P3api.Log("IR spot size {0}: power {1} mW, duration {2}, bias {3}", index, power, duration, bias);
 		}
 
 		internal void MoveStageTo(float x, float y)
