@@ -41,8 +41,7 @@ namespace ContainerManager
 		{
 			if(!this.Bounds.Contains(x, y))
 				return false;
-			int number = LocationNumberAt(x, y);
-			cl.depth = (number > 0) ? GetContainer(number, containerType.NONE).Depth : this.Depth;
+			cl.depth = DepthOfLocation(LocationNumberAt(x, y));
 			return true;
 		}
 
@@ -55,6 +54,12 @@ namespace ContainerManager
 					return i + 1;
 			}
 			return 0;
+		}
+
+		/// <summary>The depth of capture location number, or the container's own for 0.</summary>
+		internal int DepthOfLocation(int number)
+		{
+			return (number > 0) ? GetContainer(number, containerType.NONE).Depth : this.Depth;
 		}
 	}
 }

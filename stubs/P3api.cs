@@ -158,7 +158,7 @@ namespace P3API
 			float x, y;
 			this.hardware.GetCurrentStagePosition(out x, out y, true);
 			slide = this.container.LocationNumberAt(x, y);
-			z_um = (slide > 0) ? this.container.GetContainer(slide, containerType.NONE).Depth : this.container.Depth;
+			z_um = this.container.DepthOfLocation(slide);
 		}
 
 		public void MoveLampDiffuser(int position, bool wait)
