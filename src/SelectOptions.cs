@@ -1831,13 +1831,14 @@ namespace SelectROITools
 						break;
 				}
 				// The parsed values are written back, so the boxes show whole numbers. If parsing
-				// fails, zeros are returned for any field not yet read.
+				// fails, the error is passed on, so that no zeros are saved or shot.
 				SetUIFromValues( index, irpower, irduration );
 			}
 			catch( Exception e )
 			{
 				api.UpdateStatusBarLog( "SelectOptions: Numeric conversion error" );
 				api.WriteToLog( "SelectOptions: " + e.Message );
+				throw;
 			}
 		}
 		#endregion Spot size settings 

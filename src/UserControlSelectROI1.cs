@@ -1625,6 +1625,8 @@ namespace SelectROITools
 			
 			System.Drawing.Font font = new Font("Arial", 12, FontStyle.Bold);
 			e.Graphics.DrawString(str, font, sbrush, e.Bounds);
+			font.Dispose();
+			sbrush.Dispose();
 			e.DrawFocusRectangle();
 		}
 

@@ -95,6 +95,11 @@ namespace SelectROITools.Tests
 				using(Host.Answer(dialog => { warned = true; dialog.DialogResult = DialogResult.OK; }))
 					Host.Get<Button>(options, "buttonIRShot").PerformClick();
 				Assert.True(warned);
+
+				Host.Get<TextBox>(options, "textBoxDiamS").Text = "";
+				using(Host.Answer(dialog => dialog.DialogResult = DialogResult.OK))
+					log = Host.Log(() => Host.Get<Button>(options, "buttonIRShot").PerformClick());
+				Assert.DoesNotContain("IR laser", log);
 				options.Close();
 			}
 		}
@@ -140,6 +145,12 @@ namespace SelectROITools.Tests
 				string[] spots = log.Split('\n').Where(line => line.StartsWith("host: IR spot size")).ToArray();
 				Assert.Equal(4, spots.Length);
 				Assert.Contains("power 80 mW", spots[3]);
+
+				options = Options(form, "tabPageSpotSizes");
+				Host.Get<TextBox>(options, "textBoxPowerL").Text = "";
+				Host.Get<Button>(options, "buttonOK").PerformClick();
+				settings.Setting = IRLaserSettings.Large;
+				Assert.Equal(90, settings.IRPower);
 			}
 		}
 
