@@ -64,6 +64,14 @@ namespace SelectROITools.Tests
 			Call(control, "OnMouseUp", e);
 		}
 
+		/// <summary>Where the host stand-in's stage is, in slide coordinates.</summary>
+		internal static System.Drawing.PointF Stage(P3API.P3api api)
+		{
+			float x, y;
+			api.hardware.GetCurrentStagePosition(out x, out y, true);
+			return new System.Drawing.PointF(x, y);
+		}
+
 		/// <summary>What the host stand-in logs while the action runs.</summary>
 		internal static string Log(Action action)
 		{

@@ -83,9 +83,7 @@ namespace SelectROITools.Tests
 				Assert.Equal(new[] { "50", "10" }, Texts(options, "textBoxPowerS", "textBoxDurationS"));
 
 				string log = Host.Log(() => Host.Get<Button>(options, "buttonIRShot").PerformClick());
-				float x, y;
-				api.hardware.GetCurrentStagePosition(out x, out y, true);
-				Assert.Equal(6f, x);
+				Assert.Equal(6f, Host.Stage(api).X);
 				Assert.Contains("Lamp diffuser: OUT", log);
 				Assert.Contains("IR laser fired: 50 mW, duration 10", log);
 				Assert.Contains("Circle on overlay at (320, 240), radius 3", log);

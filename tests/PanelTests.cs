@@ -14,13 +14,6 @@ namespace SelectROITools.Tests
 			return list.Items.Cast<object>().Select(row => row.ToString()).ToArray();
 		}
 
-		static PointF Stage(P3API.P3api api)
-		{
-			float x, y;
-			api.hardware.GetCurrentStagePosition(out x, out y, true);
-			return new PointF(x, y);
-		}
-
 		[Fact]
 		public void LoadRegistersOnTheHostAndTurnsOffCaptureToolsWithoutLocations()
 		{
@@ -120,7 +113,7 @@ namespace SelectROITools.Tests
 				string log = Host.Log(() => Host.Click(items, MouseButtons.Left, 5, 3));
 				Assert.Equal(drawingItemStatus.selected, api.captureGroup.GetDrawingItem(0).Status);
 				Assert.Equal(drawingItemStatus.unselected, api.captureGroup.GetDrawingItem(1).Status);
-				Assert.Equal(new PointF(5200, 6150), Stage(api));
+				Assert.Equal(new PointF(5200, 6150), Host.Stage(api));
 				Assert.Contains("Drawing Item Settings", log);
 
 				// A click that leaves no row selected unselects every item of the group.
@@ -201,7 +194,7 @@ namespace SelectROITools.Tests
 				Host.Get<Button>(panel, "buttonFirst").PerformClick();
 				float z;
 				api.hardware.GetCurrentFocusPositionEx(out z, true);
-				Assert.Equal(new PointF(5000, 6000), Stage(api));
+				Assert.Equal(new PointF(5000, 6000), Host.Stage(api));
 				Assert.Equal(50, z);
 				Host.Get<Button>(panel, "buttonNext").PerformClick();
 				Assert.Equal("2", label.Text);
@@ -209,7 +202,7 @@ namespace SelectROITools.Tests
 				// Position 3 lies off the container: it is reported and not moved to.
 				string log = Host.Log(() => Host.Get<Button>(panel, "buttonLast").PerformClick());
 				Assert.Contains("Stored position 3 is not valid.", log);
-				Assert.Equal(new PointF(8000, 6000), Stage(api));
+				Assert.Equal(new PointF(8000, 6000), Host.Stage(api));
 				Assert.Equal("2", label.Text);
 
 				// Numbers keep rising after a deletion.
