@@ -1352,12 +1352,12 @@ namespace SelectROITools
 			}
 
 			ArrayList itemsInfo;
-			int ibad = parent.GetCaptureGroupItems( igroup, out itemsInfo );
+			int numberItems = parent.GetCaptureGroupItems( igroup, out itemsInfo );
 			if( tItems != null ) 
 				tItems.Clear();
 			// Items are listed only when GetCaptureGroupItems returns a positive count. Otherwise
 			// the table is left empty, with not even a total row.
-			if( ibad > 0 )
+			if( numberItems > 0 )
 				PopulateTable(itemsInfo);
 		}
 

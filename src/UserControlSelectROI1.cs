@@ -103,7 +103,7 @@ namespace SelectROITools
 		int ListBoxFocusIndex = -1;
 
 		private bool _RTL = false;
-		private bool firstime = true;
+		private bool firstTime = true;
 		const string str = "A"; //for calculating item height in the ListBox
 		int[] icol = new int[25]; //get columns, assume # of columns less than 25
 
@@ -460,9 +460,9 @@ namespace SelectROITools
 			this.listBoxCaptureGroup.TabIndex = 81;
 			this.toolTip1.SetToolTip(this.listBoxCaptureGroup, "Select Capture Group");
 			this.listBoxCaptureGroup.DoubleClick += new System.EventHandler(this.listBoxCaptureGroup_DoubleClick);
-			this.listBoxCaptureGroup.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.listBoxCaptureGroup1_MeasureItem);
+			this.listBoxCaptureGroup.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.listBoxCaptureGroup_MeasureItem);
 			this.listBoxCaptureGroup.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listBoxCaptureGroup_MouseMove);
-			this.listBoxCaptureGroup.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.listBoxCaptureGroup1_DrawItem);
+			this.listBoxCaptureGroup.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.listBoxCaptureGroup_DrawItem);
 			this.listBoxCaptureGroup.SelectedIndexChanged += new System.EventHandler(this.listBoxCaptureGroup_SelectedIndexChanged);
 			//
 			// radioButtonEraser
@@ -1575,7 +1575,7 @@ namespace SelectROITools
 		#endregion
 
 
-		private void listBoxCaptureGroup1_MeasureItem(object sender, System.Windows.Forms.MeasureItemEventArgs e)
+		private void listBoxCaptureGroup_MeasureItem(object sender, System.Windows.Forms.MeasureItemEventArgs e)
 		{
 			SizeF size = e.Graphics.MeasureString(str, this.Font);
 			// Item height is the text height of "A" in this control's font plus 6 pixels of
@@ -1584,7 +1584,7 @@ namespace SelectROITools
 			e.ItemHeight = (int)(size.Height); 
 		}
 
-		private void listBoxCaptureGroup1_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
+		private void listBoxCaptureGroup_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
 			e.DrawBackground();
 
@@ -1593,8 +1593,8 @@ namespace SelectROITools
 				return;
 
 			// Red stays as the text colour unless GetLineColors supplies another.
-			Color lineColor = Color.Red , lingSelectedColor = Color.Red;
-			api.captureGroup.GetLineColors(e.Index, ref lineColor, ref lingSelectedColor);
+			Color lineColor = Color.Red , lineSelectedColor = Color.Red;
+			api.captureGroup.GetLineColors(e.Index, ref lineColor, ref lineSelectedColor);
 		
 			SolidBrush sbrush = new SolidBrush(lineColor );
 
@@ -1641,14 +1641,14 @@ namespace SelectROITools
 			int i=0;
 			// Original X positions are captured only once, so mirroring twice never compounds.
 			// icol holds 25 entries, and groupBox1 holds 18 controls.
-			if(firstime) //fisrttime, save the original x location
+			if(firstTime) //first time, save the original x location
 			{
 				foreach (Control c1 in groupBox1.Controls)
 				{
 					icol[i++] = c1.Location.X;
 					
 				}
-				firstime = false;
+				firstTime = false;
 			}
 		
 			// The offsets are always taken from the saved originals, never from the current,

@@ -93,7 +93,7 @@ namespace SelectROITools.Tests
 				using(Graphics g = Graphics.FromImage(bitmap))
 				{
 					for(int i = 0; i < 2; i++)
-						Host.Call(panel, "listBoxCaptureGroup1_DrawItem", groups, new DrawItemEventArgs(g, groups.Font, new Rectangle(0, 20 * i, 40, 20), i, DrawItemState.None));
+						Host.Call(panel, "listBoxCaptureGroup_DrawItem", groups, new DrawItemEventArgs(g, groups.Font, new Rectangle(0, 20 * i, 40, 20), i, DrawItemState.None));
 					Assert.Equal(Color.DarkGray.ToArgb(), bitmap.GetPixel(38, 2).ToArgb());
 					Assert.Equal(Color.Silver.ToArgb(), bitmap.GetPixel(38, 22).ToArgb());
 					Func<int, Color, bool> letterIn = (top, color) => Enumerable.Range(0, 800).Any(p => bitmap.GetPixel(p % 40, top + p / 40).ToArgb() == color.ToArgb());
