@@ -1674,10 +1674,10 @@ namespace SelectROITools
 					{
 						xCount = 0;
 						xDirection *= -1;
-						api.hardware.MoveStageRel( stageMoveType.RELATIVEMOVE, 0, (float) step, null, ref status );
+						api.hardware.MoveStageRel( stageMoveType.RELATIVEMOVE, 0, step, null, ref status );
 					}
 					else
-						api.hardware.MoveStageRel( stageMoveType.RELATIVEMOVE, (float)(step*xDirection), 0, null, ref status );
+						api.hardware.MoveStageRel( stageMoveType.RELATIVEMOVE, step*xDirection, 0, null, ref status );
 					xCount ++;
 				}
 				if( !api.hardware.PulseIRLaser( irpower, irduration ) )
@@ -1688,7 +1688,7 @@ namespace SelectROITools
 				if( irLocatePixelX != 0 && irLocatePixelY != 0 )
 				{
 					api.ClearOverlay ();
-					api.DrawCircleOnOverlay( irLocatePixelX, irLocatePixelY, Color.Red, (float) spotRadius );
+					api.DrawCircleOnOverlay( irLocatePixelX, irLocatePixelY, Color.Red, spotRadius );
 				}
 			}
 			catch

@@ -878,22 +878,20 @@ namespace SelectROITools
 			listBoxCaptureGroup.SelectedIndex = captureGroupIndex;
 			listBoxCaptureGroup.Refresh();
 
-			int index = captureGroupIndex;
 			object obj = null;
 
 			if(api != null)
 			{
 			lock(api)
 			{
-				int numberItems = api.captureGroup.NumberItems(index);
+				int numberItems = api.captureGroup.NumberItems(captureGroupIndex);
 
-				int count = listBoxDrawingItems.Items.Count;
 				listBoxDrawingItems.Items.Clear();
 
-				obj = api.captureGroup.GetCaptureGroup(index);
+				obj = api.captureGroup.GetCaptureGroup(captureGroupIndex);
 
 
-				api.captureGroup.SetActiveCaptureGroup(index);
+				api.captureGroup.SetActiveCaptureGroup(captureGroupIndex);
 
 				if( numberItems <= 0)
 				{
@@ -991,8 +989,7 @@ namespace SelectROITools
 				api.MoveStage( CommonTypesParms.stageMoveType.absolute, (drawingItem.Primitive.StartBoundary.X+drawingItem.Primitive.EndBoundary.X)/2.0f, (drawingItem.Primitive.StartBoundary.Y+drawingItem.Primitive.EndBoundary.Y)/2.0f, true, true);
 				api.UpdateOverview();
 
-				object obj = (object)drawingItem;
-				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.none, obj, "Drawing Item Settings");
+				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.none, drawingItem, "Drawing Item Settings");
 			}
 
 
@@ -1075,7 +1072,7 @@ namespace SelectROITools
 			object obj = null;
 			if(api != null)
 			{
-				obj = (object)api.captureGroup;
+				obj = api.captureGroup;
 			}
 			api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.selectROITool, obj, "Capture Group Settings");
 		}
@@ -1283,8 +1280,7 @@ namespace SelectROITools
                 api.captureGroup.cutCaptureSettings.Setting = IRLaserSettings.Small;
 				// IRSpotRadius is copied from SpotRadius after the new Setting has been assigned.
 				api.captureGroup.cutCaptureSettings.IRSpotRadius = api.captureGroup.cutCaptureSettings.SpotRadius;
-				object obj = (object)api.captureGroup.cutCaptureSettings;
-				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, obj, "Cut and Capture Settings");
+				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, api.captureGroup.cutCaptureSettings, "Cut and Capture Settings");
 			}
 		}
 
@@ -1299,8 +1295,7 @@ namespace SelectROITools
 			{
                 api.captureGroup.cutCaptureSettings.Setting = IRLaserSettings.Medium;
 				api.captureGroup.cutCaptureSettings.IRSpotRadius = api.captureGroup.cutCaptureSettings.SpotRadius;
-				object obj = (object)api.captureGroup.cutCaptureSettings;
-				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, obj, "Cut and Capture Settings");
+				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, api.captureGroup.cutCaptureSettings, "Cut and Capture Settings");
 			}
 		}
 
@@ -1315,8 +1310,7 @@ namespace SelectROITools
 			{
                 api.captureGroup.cutCaptureSettings.Setting = IRLaserSettings.Large;
 				api.captureGroup.cutCaptureSettings.IRSpotRadius = api.captureGroup.cutCaptureSettings.SpotRadius;
-				object obj = (object)api.captureGroup.cutCaptureSettings;
-				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, obj, "Cut and Capture Settings");
+				api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, api.captureGroup.cutCaptureSettings, "Cut and Capture Settings");
 			}
 		}
 
@@ -1357,8 +1351,7 @@ namespace SelectROITools
                 api.captureGroup.cutCaptureSettings.Setting = IRLaserSettings.Small;
 			}
 
-			object obj = (object)api.captureGroup.cutCaptureSettings;
-			api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, obj, "Cut and Capture Settings");
+			api.NotifyParentForm(CommonTypesParms.userControlClicks.controlMouseDrawItemSelectionChanged, CommonTypesParms.userControlTypes.cutAndCaptureTool, api.captureGroup.cutCaptureSettings, "Cut and Capture Settings");
 		}
 		#endregion
 
@@ -1462,7 +1455,7 @@ namespace SelectROITools
 				bool isValidFlag = api.container.GetLocationAtPoint((int)p.X, (int)p.Y, ref cl);
 				if(!isValidFlag)
 				{
-					string s = System.String.Format("Stored position {0} is not valid.", ((Position)this.storedPositions[index]).Index + 1);
+					string s = System.String.Format("Stored position {0} is not valid.", p.Index + 1);
 					api.UpdateStatusBar(s, null, null, null);
 					return false;
 				}
@@ -1475,7 +1468,7 @@ namespace SelectROITools
 
 				this.SetCurrentPosition(index);
 
-				string msg = System.String.Format("Moved to position {0}.", ((Position)this.storedPositions[index]).Index + 1);
+				string msg = System.String.Format("Moved to position {0}.", p.Index + 1);
 				api.UpdateStatusBar(msg, null, null, null);
 			} // End if index
 			return true;
@@ -1492,8 +1485,7 @@ namespace SelectROITools
 
 			if(this.currentPosition >= 0)
 			{
-				int helper = ((Position)this.storedPositions[this.currentPosition]).Index + 1;
-				this.labelStoredPosition.Text = helper.ToString();
+				this.labelStoredPosition.Text = (((Position)this.storedPositions[this.currentPosition]).Index + 1).ToString();
 			}
 			else
 				this.labelStoredPosition.Text = "";
